@@ -14,13 +14,14 @@ namespace MeldeNia.Tests
     public class MainTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private string OutDir => Path.Combine(dir, "out");
         private readonly Main form = new Main();
 
         public MainTests()
         {
-            Directory.CreateDirectory(Path.Combine(dir, "out"));
+            Directory.CreateDirectory(OutDir);
             form.Show();
-            Get<TextBox>("txtSaveFilePath").Text = Path.Combine(dir, "out") + "\\";
+            Get<TextBox>("txtSaveFilePath").Text = OutDir + "\\";
         }
 
         public void Dispose()
@@ -36,9 +37,9 @@ namespace MeldeNia.Tests
 
         private CheckedListBox List => Get<CheckedListBox>("clbFilesFolders");
 
-        private string[] Written => Directory.GetFiles(Path.Combine(dir, "out")).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+        private string[] Written => Directory.GetFiles(OutDir).Select(Path.GetFileName).OrderBy(n => n).ToArray();
 
-        private string Merged => File.ReadAllText(Path.Combine(dir, "out", "MergedVCards.vcf"));
+        private string Merged => File.ReadAllText(Path.Combine(OutDir, "MergedVCards.vcf"));
 
         private string WriteVcf(string name, params string[] cards)
         {
@@ -55,6 +56,11 @@ namespace MeldeNia.Tests
             {
                 List.Items.Add(path);
             }
+        }
+
+        private void LoadElevenPersons()
+        {
+            Load(WriteVcf("eleven.vcf", Enumerable.Range(1, 11).Select(i => "FN:Person" + i).ToArray()));
         }
 
         private void CheckAll()
@@ -106,8 +112,8 @@ namespace MeldeNia.Tests
             CheckAll();
             Assert.Equal(new[] { "Finished" }, Click("btnSplit"));
             Assert.Equal(new[] { "Doe John 0.vcf", "Jane Roe 1.vcf" }, Written);
-            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nN:Doe;John\nTEL:111\nEND:VCARD\n", File.ReadAllText(Path.Combine(dir, "out", "Doe John 0.vcf")));
-            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nFN:Jane Roe\nEMAIL:jane@example.org\nEND:VCARD\n", File.ReadAllText(Path.Combine(dir, "out", "Jane Roe 1.vcf")));
+            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nN:Doe;John\nTEL:111\nEND:VCARD\n", File.ReadAllText(Path.Combine(OutDir, "Doe John 0.vcf")));
+            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nFN:Jane Roe\nEMAIL:jane@example.org\nEND:VCARD\n", File.ReadAllText(Path.Combine(OutDir, "Jane Roe 1.vcf")));
         }
 
         [Fact]
@@ -158,7 +164,7 @@ namespace MeldeNia.Tests
             CheckAll();
             Get<TextBox>("txtSaveFilePath").Text = "";
             string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = Path.Combine(dir, "out");
+            Environment.CurrentDirectory = OutDir;
             try
             {
                 Assert.Equal(new[] { "No save location" }, Click("btnSplit"));
@@ -177,7 +183,7 @@ namespace MeldeNia.Tests
         [Fact]
         public void DemoLimitsSplitAndMergeToTenEntries()
         {
-            Load(WriteVcf("eleven.vcf", Enumerable.Range(1, 11).Select(i => "FN:Person" + i).ToArray()));
+            LoadElevenPersons();
             CheckAll();
             Assert.Equal(new[] { "Demo version" }, Click("btnSplit"));
             Assert.Equal(10, Written.Length);
@@ -199,8 +205,8 @@ namespace MeldeNia.Tests
             Assert.Equal(new[] { "Failed" }, Click("btnLicence"));
             Assert.True(Get<Button>("btnLicence").Visible);
 
-            Get<TextBox>("txtSaveFilePath").Text = Path.Combine(dir, "out") + "\\";
-            Load(WriteVcf("eleven.vcf", Enumerable.Range(1, 11).Select(i => "FN:Person" + i).ToArray()));
+            Get<TextBox>("txtSaveFilePath").Text = OutDir + "\\";
+            LoadElevenPersons();
             CheckAll();
             Assert.Equal(new[] { "Demo version" }, Click("btnSplit"));
         }
