@@ -124,8 +124,9 @@ namespace MeldeNia
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -201,8 +202,9 @@ namespace MeldeNia
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
@@ -236,6 +238,8 @@ namespace MeldeNia
         /// <returns></returns>
         private bool ComparePhoneNumber(string phone)
         {
+            mostInfo = 0;
+
             foreach (VCard vc in Vcards)
             {
                 // If phone number is a duplicate and the VCF element is the biggiset use that instead
@@ -272,7 +276,7 @@ namespace MeldeNia
                 {
                     keyword = item.Split(':')[0];
 
-                    lineData = item.Substring(keyword.Length + 1);
+                    lineData = item.Substring(Math.Min(keyword.Length + 1, item.Length));
 
                     if(keyword.ToUpper().Contains("TEL"))
                     {
@@ -314,9 +318,9 @@ namespace MeldeNia
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
@@ -329,8 +333,6 @@ namespace MeldeNia
         /// <param name="e"></param>
         private void BtnFiles_Click(object sender, EventArgs e)
         {
-            PKid = 0;
-
             OpenFileDialog = new OpenFileDialog()
             {
                 Title = "Select VCard files",
@@ -398,8 +400,6 @@ namespace MeldeNia
         /// <param name="e"></param>
         private void BtnFolder_Click(object sender, EventArgs e)
         {
-            PKid = 0;
-
             FolderBrowserDialog = new FolderBrowserDialog();
 
             if (FolderBrowserDialog.ShowDialog() == DialogResult.OK)
@@ -464,6 +464,8 @@ namespace MeldeNia
             btnExport.Visible = true;
             btnSplit.Visible = false;
             clbFilesFolders.Items.Clear();
+            Vcards.Clear();
+            PKid = 0;
         }
 
         /// <summary>
@@ -476,6 +478,8 @@ namespace MeldeNia
             btnExport.Visible = false;
             btnSplit.Visible = true;
             clbFilesFolders.Items.Clear();
+            Vcards.Clear();
+            PKid = 0;
         }
 
         /// <summary>

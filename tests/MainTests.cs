@@ -48,14 +48,16 @@ namespace MeldeNia.Tests
             return path;
         }
 
+        /// <summary>
+        /// Clicks Files and opens the path in its dialog
+        /// </summary>
         private void Load(string path)
         {
-            bool isSplit = Get<RadioButton>("rbSplit").Checked;
-            typeof(Main).GetMethod("AddElementToVCard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path, isSplit });
-            if (!isSplit)
+            Click("btnFiles", dialog =>
             {
-                List.Items.Add(path);
-            }
+                dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+            });
         }
 
         private void LoadElevenPersons()
@@ -72,9 +74,9 @@ namespace MeldeNia.Tests
         }
 
         /// <summary>
-        /// Clicks the button and closes each message box it shows; returns their captions
+        /// Clicks the button and answers each box it shows, by closing it if no answer is given; returns their captions
         /// </summary>
-        private List<string> Click(string button)
+        private List<string> Click(string button, Action<Form> answer = null)
         {
             List<string> captions = new List<string>();
             Timer timer = new Timer { Interval = 50 };
@@ -83,7 +85,7 @@ namespace MeldeNia.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
                     captions.Add(box.Text);
-                    box.Close();
+                    (answer ?? (f => f.Close()))(box);
                 }
             };
             timer.Start();
@@ -106,20 +108,25 @@ namespace MeldeNia.Tests
         [Fact]
         public void SplitWritesOneFilePerCheckedPerson()
         {
-            Load(WriteVcf("two.vcf", "N:Doe;John\nTEL:111", "FN:Jane Roe\nEMAIL:jane@example.org"));
+            Load(WriteVcf("two.vcf", "N:Doe;John\nTEL:111\nNOTE:a long\n  note", "FN:Jane Roe\nEMAIL:jane@example.org"));
+            Load(WriteVcf("more.vcf", "FN:Max Moe"));
 
-            Assert.Equal(new object[] { "1:Doe John", "2:Jane Roe" }, List.Items.Cast<object>());
-            CheckAll();
+            Assert.Equal(new object[] { "1:Doe John", "2:Jane Roe", "3:Max Moe" }, List.Items.Cast<object>());
+            List.SetItemChecked(2, true);
             Assert.Equal(new[] { "Finished" }, Click("btnSplit"));
-            Assert.Equal(new[] { "Doe John 0.vcf", "Jane Roe 1.vcf" }, Written);
-            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nN:Doe;John\nTEL:111\nEND:VCARD\n", File.ReadAllText(Path.Combine(OutDir, "Doe John 0.vcf")));
+            Assert.Equal(new[] { "Max Moe 2.vcf" }, Written);
+            CheckAll();
+            Click("btnSplit");
+            Assert.Equal(new[] { "Doe John 0.vcf", "Jane Roe 1.vcf", "Max Moe 2.vcf" }, Written);
+            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nN:Doe;John\nTEL:111\nNOTE:a long\n  note\nEND:VCARD\n", File.ReadAllText(Path.Combine(OutDir, "Doe John 0.vcf")));
             Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nFN:Jane Roe\nEMAIL:jane@example.org\nEND:VCARD\n", File.ReadAllText(Path.Combine(OutDir, "Jane Roe 1.vcf")));
         }
 
         [Fact]
         public void MergeWritesTheCheckedFilesCards()
         {
-            Load(WriteVcf("list.vcf", "FN:Left Over"));
+            string listed = WriteVcf("list.vcf", "FN:Left Over");
+            Load(listed);
             SwitchToMerge();
 
             Assert.Empty(List.Items);
@@ -127,19 +134,24 @@ namespace MeldeNia.Tests
             Assert.False(Get<Button>("btnSplit").Visible);
             Load(WriteVcf("a.vcf", "FN:Ann", "FN:Bob"));
             Load(WriteVcf("b.vcf", "FN:Carl"));
+            Load(listed);
             List.SetItemChecked(0, true);
+            List.SetItemChecked(2, true);
             Assert.Equal(new[] { "Finished" }, Click("btnExport"));
-            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nFN:Ann\nEND:VCARD\nBEGIN:VCARD\nVERSION:3.0\nFN:Bob\nEND:VCARD\n", Merged);
+            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nFN:Ann\nEND:VCARD\nBEGIN:VCARD\nVERSION:3.0\nFN:Bob\nEND:VCARD\n" +
+                "BEGIN:VCARD\nVERSION:3.0\nFN:Left Over\nEND:VCARD\n", Merged);
         }
 
         [Fact]
         public void MergeLeavesOutTheDuplicateThatComparePhoneNumberMarks()
         {
             SwitchToMerge();
+            Load(WriteVcf("other.vcf", "FN:Big\nNOTE:more than the others hold\nTEL:111", "FN:Big copy\nTEL:111"));
             Load(WriteVcf("dups.vcf", "FN:First\nEMAIL:first@example.org\nTEL:555", "FN:Second\nTEL:555", "FN:Third\nTEL:555"));
             CheckAll();
             Click("btnExport");
 
+            Assert.Contains("FN:Big\n", Merged);
             Assert.Contains("FN:First", Merged);
             Assert.DoesNotContain("FN:Second", Merged);
             Assert.Contains("FN:Third", Merged);
