@@ -284,22 +284,22 @@ namespace MeldeNia
                         vCard.AddPhone(lineData);
                         vCard.AddElement(item);
 
-                    }else if(keyword.ToUpper().Equals(("BEGIN")))
+                    }else if(keyword.ToUpper().Equals("BEGIN"))
                     {
                         vCard.AddID(PKid);
                         PKid++;
                     }
-                    else if(keyword.ToUpper().Equals(("FN")))
+                    else if(keyword.ToUpper().Equals("FN"))
                     {
                         vCard.AddName(lineData);
                         vCard.AddElement(item);
                     }
-                    else if (keyword.ToUpper().Equals(("N")))
+                    else if (keyword.ToUpper().Equals("N"))
                     {
                         vCard.AddFName(lineData);
                         vCard.AddElement(item);
                     }
-                    else if (keyword.ToUpper().Equals(("END")))
+                    else if (keyword.ToUpper().Equals("END"))
                     {
                         Vcards.Add(vCard);
                         
