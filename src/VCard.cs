@@ -13,7 +13,7 @@ namespace MeldeNia
         public List<string> Phone { get => _phone; set => _phone = value; }
 
         private List<string> _phone;
-        private bool IsDuplicate = false;
+        private bool _isDuplicate = false;
         private int _id;
 
         public VCard()
@@ -78,12 +78,12 @@ namespace MeldeNia
         }
         public void SetIsDuplicate()
         {
-            IsDuplicate = true;
+            _isDuplicate = true;
         }
 
         public bool GetIsDuplicate()
         {
-            return IsDuplicate;
+            return _isDuplicate;
         }
 
         public void AddElement (string element)
